@@ -119,8 +119,7 @@ namespace DordaTec
         }
 
         /// <summary>
-        /// LevelChange is copied over the value just computed from Pn and Pu. GraphType1 is always
-        /// reset to true, not copied.
+        /// LevelChange is copied over the value just computed from Pn and Pu.
         /// </summary>
         public SoilWater(SoilWater toCopy)
         {
@@ -128,7 +127,7 @@ namespace DordaTec
             this.Pu = toCopy.Pu;
             this.LevelChange = toCopy.LevelChange;
             this.Filtration = toCopy.Filtration;
-            GraphType1 = true;
+            GraphType1 = toCopy.GraphType1;
         }
 
         /// <summary>

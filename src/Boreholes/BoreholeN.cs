@@ -49,7 +49,7 @@ namespace DordaTec.Boreholes
             get => _name;
             // During construction the events are not raised, so handlers see only changes made
             // after firstStart is cleared.
-            set { _name = value; NotifyChange(); if (!firstStart) NameChangedEvent(ID_BH_CPT, _name); }
+            set { _name = value; NotifyChange(); if (!firstStart) NameChangedEvent?.Invoke(ID_BH_CPT, _name); }
         }
 
         double _totalLenght;
@@ -76,7 +76,7 @@ namespace DordaTec.Boreholes
             {
                 _terrainLevel = value;
                 NotifyChange();
-                if (!firstStart) TerrainLevelChangedEvent(ID_BH_CPT, TerrainLevel);
+                if (!firstStart) TerrainLevelChangedEvent?.Invoke(ID_BH_CPT, TerrainLevel);
                 // Aktualizacja wartości 'Z2r' dla wszystkich warstw
                 UpdateZ2rLevelsWhenTerrainLevelChanged();
             }

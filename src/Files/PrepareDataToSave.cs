@@ -106,15 +106,15 @@ namespace DordaTec.Files
             temp.Add(strWoda);
             if (odwiert.WaterLevels.Count > 0)
             {
+                List<object> temp2 = new List<object>();
                 foreach (SoilWater w in odwiert.WaterLevels)
                 {
                     if (w.GraphType1 == czySym1)
                     {
-                        List<object> temp2 = new List<object>();
                         DodajParametr(ref temp2, w.Pn.ToString(CultureInfo.InvariantCulture), w.Pu.ToString(CultureInfo.InvariantCulture));
-                        temp.Add(temp2);
                     }
                 }
+                if (temp2.Count > 0) temp.Add(temp2);
             }
             // When nothing matched, this adds the atom nil so the reader's "nil" check skips the
             // list.

@@ -93,6 +93,23 @@ namespace DordaTec.Tests
         }
 
         [Fact]
+        public void WaterReadingsOfOneKindAreSavedInOneList()
+        {
+            string path = Path.Combine(folder, "woda.bc");
+            BoreholeN bh = new BoreholeN("Otwór 2");
+            bh.WaterLevels.Add(new SoilWater());
+            bh.WaterLevels.Add(new SoilWater { GraphType1 = false });
+            bh.WaterLevels.Add(new SoilWater());
+            bh.WaterFiltrations.Add(new SoilWater());
+            Save.SaveOdwiertToBCFile(path, bh, new SoilsTable(), "14.12.2026");
+
+            List<object> data = Odczyt.OdczytajDaneZPlikuBC(path);
+            Assert.Equal(L("lstWoda1", L(L("0", "0"), L("0", "0"))), data[4]);
+            Assert.Equal(L("lstWoda2", L(L("0", "0"))), data[5]);
+            Assert.Equal(L("lstWoda3", L("0")), data[6]);
+        }
+
+        [Fact]
         public void LispTextIsParsedIntoNestedLists()
         {
             List<object> data = ParseLispToObject.ParseLispData("\n\"a b\"\n(x (\"c d (e)\" 1.5) nil ())");

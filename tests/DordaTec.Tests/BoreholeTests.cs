@@ -62,5 +62,22 @@ namespace DordaTec.Tests
                 Assert.Equal(new[] { a.Z1, a.Z2, a.Z2r, a.Thickness }, new[] { b.Z1, b.Z2, b.Z2r, b.Thickness });
             }
         }
+
+        [Fact]
+        public void DeepClonedBoreholeTakesNewNameAndTerrainLevel()
+        {
+            SoilsTable st = new SoilsTable();
+            st.FillTableWithTestValues();
+            BoreholeN bh = Borehole("BH-1", st);
+            BoreholeN copy = (BoreholeN)FO.DeepClone(bh);
+
+            copy.Name = "BH-1a";
+            copy.TerrainLevel = 110;
+
+            Assert.Equal(new[] { 108.8, 105.5 }, copy.SoilLayers.Select(l => l.Z2r));
+            Assert.Equal("BH-1", bh.Name);
+            Assert.Equal(105, bh.TerrainLevel);
+            Assert.Equal(new[] { 0.0, 0.0 }, bh.SoilLayers.Select(l => l.Z2r));
+        }
     }
 }
