@@ -42,7 +42,8 @@ namespace LC_Szkicowniki
 
         /// <summary>
         /// canvasH and canvasW with the origin's fractions of the width and height place the
-        /// drawing on a canvas when it is rendered.
+        /// drawing on a canvas when it is rendered. This stand-in renders nothing, so it does not
+        /// keep them.
         /// </summary>
         public ElementyDoNarysowania(int canvasH, int canvasW, double poczatekX, double poczatekY, Jednostki jedn, Skala skala)
         {
