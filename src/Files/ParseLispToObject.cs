@@ -16,7 +16,7 @@ namespace DordaTec.Files
             List<object> resultList = new List<object>();
             // The alternation order matters: a quoted string must match before the bare-atom
             // branch, or it would be split at spaces.
-            string pattern = @"[()]|""[^""]*""|[^\s()]+";
+            string pattern = @"[()]|""(?:\\.|[^""\\])*""|[^\s()]+";
             MatchCollection matches = Regex.Matches(lispData, pattern);
 
             Stack<List<object>> stack = new Stack<List<object>>();
@@ -39,9 +39,9 @@ namespace DordaTec.Files
                 }
                 else
                 {
-                    // Trim strips every leading and trailing quote, not just one pair. Escaped
-                    // quotes are not supported.
-                    stack.Peek().Add(value.StartsWith("\"") ? value.Trim('"') : value);
+                    // Only the enclosing pair of quotes is stripped, then \" and \\ are read back as
+                    // " and \.
+                    stack.Peek().Add(value.StartsWith("\"") ? Regex.Replace(value.Substring(1, value.Length - 2), @"\\([""\\])", "$1") : value);
                 }
             }
 

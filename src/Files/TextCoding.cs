@@ -26,13 +26,14 @@ namespace DordaTec.Files
 
         /// <summary>
         /// Writes each top-level item on its own line and overwrites the file. If an exception is
-        /// thrown the writer is never closed, so the file can be left partly written and locked.
+        /// thrown the writer is still disposed in finally, so the file is not left locked.
         /// </summary>
         public static void ZapisPlikuLispWOdpowiednimKodowaniu(List<object> data, string filePath)
         {
+            StreamWriter writer = null;
             try
             {
-                StreamWriter writer = new StreamWriter(filePath, false, Encoding.GetEncoding("Windows-1250"));
+                writer = new StreamWriter(filePath, false, Encoding.GetEncoding("Windows-1250"));
                 foreach (object d in data)
                 {
                     object dd = d;
@@ -45,7 +46,7 @@ namespace DordaTec.Files
                 writer.Close();
             }
             catch (Exception ex) { System.Windows.Forms.MessageBox.Show("Exception: " + ex.Message, "ZapisPlikuLispWOdpowiednimKodowaniu", MessageBoxButtons.OK, MessageBoxIcon.Error); }
-            finally { }
+            finally { writer?.Dispose(); }
         }
 
 
@@ -56,8 +57,8 @@ namespace DordaTec.Files
 
 
                 // The atom nil is written without quotes so that it reads back as nil. Everything
-                // else is quoted, so a string containing a double quote would break parsing.
-                if (data.ToString() == "nil") writer.Write(data.ToString()); else writer.Write("\"" + data.ToString() + "\"");
+                // else is quoted, with \ and " escaped by a backslash as in LISP.
+                if (data.ToString() == "nil") writer.Write(data.ToString()); else writer.Write("\"" + data.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"");
             }
             else if (data is List<object>)
             {

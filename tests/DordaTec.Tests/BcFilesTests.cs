@@ -45,6 +45,18 @@ namespace DordaTec.Tests
         }
 
         [Fact]
+        public void NamesWithQuotesAndBackslashesAreOpenedUnchanged()
+        {
+            string path = Path.Combine(folder, "cudzyslow.bc");
+            Save.SaveGeoProjectToBCFile(new GeoProject("Most \"Łódka\" (km 2)", "\"Opinia\"", @"C:\Geo\"), path);
+
+            GeoProject opened = new GeoProject(path);
+            Assert.Equal("Most \"Łódka\" (km 2)", opened.NazwaZamierzeniaBudowlanego);
+            Assert.Equal("\"Opinia\"", opened.NazwaOpracowanieGeo);
+            Assert.Equal(@"C:\Geo\", opened.NazwaFirmyGeo);
+        }
+
+        [Fact]
         public void ProjectWithoutFileHasEmptyNames()
         {
             GeoProject proj = new GeoProject(Path.Combine(folder, "brak.bc"));
