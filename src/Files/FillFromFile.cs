@@ -137,12 +137,14 @@ namespace DordaTec.Files
         }
 
         /// <summary>
-        /// Rebuilds the layers from the file. WaterLevels and WaterFiltrations are not cleared
-        /// first, so loading into a borehole that already has entries adds to them.
+        /// Rebuilds the layers, water levels and filtrations from the file. All three are cleared
+        /// first, so loading the same borehole again does not repeat entries.
         /// </summary>
         public static void FillBoreholeFromBCFile(BoreholeN odwiert, SoilsTable ST, string path)
         {
             odwiert.SoilLayers.Clear(); // Czyszczenie kolekcji warstw gruntu
+            odwiert.WaterLevels.Clear();
+            odwiert.WaterFiltrations.Clear();
             string bhName = null;
             string bhChangeDate = null;
             List<object> parsedArray = Odczyt.OdczytajDaneZPlikuBC(path);
