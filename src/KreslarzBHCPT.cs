@@ -168,7 +168,7 @@ namespace DordaTec
                         foreach (SoilWater sl in WaterLevels)
                         {
                             AddWaterLevel_type12(elem, deltay2 + deltax2, sl.Pn, sl.Pu, 0.4, mnoznikRzeczyw * correction_koef, mnoznikWys * fontSize1, labH,
-                    Brushes.DarkBlue, Brushes.DarkBlue, sl.GraphType1, false, 35);
+                    Brushes.DarkBlue, Brushes.DarkBlue, sl.GraphType1, false, 35, mnoznikRzeczyw);
                             // Each successive reading moves further left by one padding so signs
                             // do not stack.
                             deltax2 += padding;
@@ -184,7 +184,7 @@ namespace DordaTec
                         foreach (SoilWater sl in WaterFiltrations)
                         {
                             AddFiltration(elem, deltay2 + deltax2, sl.Filtration, 0.4, mnoznikRzeczyw * correction_koef, mnoznikWys * fontSize1, labH,
-                   Brushes.DarkBlue, Brushes.DarkBlue);
+                   Brushes.DarkBlue, Brushes.DarkBlue, mnoznikRzeczyw);
                             deltax2 += padding;
                         }
                     }
@@ -239,14 +239,14 @@ fontSize, $"{level:0.00}" + addText, labB, labH, 0, 0, System.Windows.Horizontal
         /// <summary>
         /// Draws a groundwater reading: the drilled level Pn always, and either a second sign for
         /// the stabilised level Pu offset 1.3 left and joined by a line, when type1, or an arrow
-        /// with the Pu value above Pn.
+        /// with the Pu value above Pn. The signs sit at the depths times mnoznik, as the layers do.
         /// </summary>
         public static void AddWaterLevel_type12(ElementyDoNarysowania elem, double deltaX, double levelPn, double levelPu, double size, double gr, double fontSize, double labH,
-  SolidColorBrush labColor, SolidColorBrush signColor, bool type1, bool textCentered, double labB)
+  SolidColorBrush labColor, SolidColorBrush signColor, bool type1, bool textCentered, double labB, double mnoznik = 1)
         {
             double levelDif = 1.3;
-            CDMPunkt punkt1 = new CDMPunkt(-deltaX, levelPn);
-            CDMPunkt punkt2 = new CDMPunkt(-deltaX - levelDif, levelPu);
+            CDMPunkt punkt1 = new CDMPunkt(-deltaX, mnoznik * levelPn);
+            CDMPunkt punkt2 = new CDMPunkt(-deltaX - levelDif, mnoznik * levelPu);
             CDMPunkt punkt3 = punkt1.PolarL(0.6 * size);
 
             AddLevelSign(elem, punkt1, levelPn, size, gr, fontSize, labH,
@@ -271,12 +271,13 @@ fontSize, $"{level:0.00}" + addText, labB, labH, 0, 0, System.Windows.Horizontal
         }
 
         /// <summary>
-        /// Draws a filtration level sign with a horizontal line and a spring symbol at the level.
+        /// Draws a filtration level sign with a horizontal line and a spring symbol at the level
+        /// times mnoznik.
         /// </summary>
         public static void AddFiltration(ElementyDoNarysowania elem, double deltaX, double filLevel, double size, double gr, double fontSize, double labH,
-  SolidColorBrush labColor, SolidColorBrush signColor)
+  SolidColorBrush labColor, SolidColorBrush signColor, double mnoznik = 1)
         {
-            CDMPunkt punkt1 = new CDMPunkt(-deltaX, filLevel);
+            CDMPunkt punkt1 = new CDMPunkt(-deltaX, mnoznik * filLevel);
             AddLevelSign(elem, punkt1, filLevel, size, gr, fontSize, labH,
   labColor, signColor, true, true, 40);
             elem.DodajLinie(punkt1.PolarL(0.6 * size), punkt1.PolarP(0.6 * size), signColor, gr, 1, 2);
