@@ -31,7 +31,7 @@ namespace DordaTec.Tests
         public void ProjectIsSavedInWindows1250AndOpenedAgain()
         {
             string path = Path.Combine(folder, "projekt.bc");
-            GeoProject proj = new GeoProject("Przepust na rzece Łódka", "Opinia geotechniczna", "Żółć Sp. z o.o.");
+            GeoProject proj = new GeoProject("Przepust na rzece \"Łódka\"", "\"Opinia\" geotechniczna", @"Żółć Sp. z o.o., C:\Geo\");
             Save.SaveGeoProjectToBCFile(proj, path);
 
             byte[] bytes = File.ReadAllBytes(path);
@@ -39,21 +39,9 @@ namespace DordaTec.Tests
             Assert.DoesNotContain((byte)0xC5, bytes); // no UTF-8 lead byte
 
             GeoProject opened = new GeoProject(path);
-            Assert.Equal("Przepust na rzece Łódka", opened.NazwaZamierzeniaBudowlanego);
-            Assert.Equal("Opinia geotechniczna", opened.NazwaOpracowanieGeo);
-            Assert.Equal("Żółć Sp. z o.o.", opened.NazwaFirmyGeo);
-        }
-
-        [Fact]
-        public void NamesWithQuotesAndBackslashesAreOpenedUnchanged()
-        {
-            string path = Path.Combine(folder, "cudzyslow.bc");
-            Save.SaveGeoProjectToBCFile(new GeoProject("Most \"Łódka\" (km 2)", "\"Opinia\"", @"C:\Geo\"), path);
-
-            GeoProject opened = new GeoProject(path);
-            Assert.Equal("Most \"Łódka\" (km 2)", opened.NazwaZamierzeniaBudowlanego);
-            Assert.Equal("\"Opinia\"", opened.NazwaOpracowanieGeo);
-            Assert.Equal(@"C:\Geo\", opened.NazwaFirmyGeo);
+            Assert.Equal("Przepust na rzece \"Łódka\"", opened.NazwaZamierzeniaBudowlanego);
+            Assert.Equal("\"Opinia\" geotechniczna", opened.NazwaOpracowanieGeo);
+            Assert.Equal(@"Żółć Sp. z o.o., C:\Geo\", opened.NazwaFirmyGeo);
         }
 
         [Fact]
