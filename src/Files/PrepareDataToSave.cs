@@ -12,10 +12,8 @@ namespace DordaTec.Files
         public static List<object> SoilTablePrepare(ObservableCollection<Soil> table, string idObject, string dataModyfikacji)
         {
             List<object> temp = new List<object>();
-            string id = idObject;
-            temp.Add(id);
-            string data = dataModyfikacji;
-            temp.Add(data);
+            temp.Add(idObject);
+            temp.Add(dataModyfikacji);
 
             foreach (Soil soil in table)
             {
@@ -41,9 +39,7 @@ namespace DordaTec.Files
                 DodajParametr(ref daneGruntu, "ti", soil.t.ToString());
                 DodajParametr(ref daneGruntu, "WspMat", soil.Coef_m.ToString(CultureInfo.InvariantCulture));
                 DodajParametr(ref daneGruntu, "czynosna", soil.IsBearing ? "Tak" : "Nie");
-                // Cast<object>() returns a lazy sequence, not a List<object>. WriteData falls
-                // through to ToString for it instead of writing a parenthesised list.
-                temp.Add(daneGruntu.Cast<object>());
+                temp.Add(daneGruntu);
             }
 
             return temp;
@@ -77,8 +73,7 @@ namespace DordaTec.Files
             }
 
             lstWarstw.Add(warstwy);
-            // The same lazy Cast sequence is used here as in the soil table.
-            temp.Add(lstWarstw.Cast<object>());
+            temp.Add(lstWarstw);
             temp.Add(DajLstObjParametr("pozOdw", odwiert.TerrainLevel.ToString(CultureInfo.InvariantCulture)));
             DopiszWode(odwiert, temp, "lstWoda1", true);
             DopiszWode(odwiert, temp, "lstWoda2", false);
@@ -90,12 +85,9 @@ namespace DordaTec.Files
         public static List<object> GeoProjectPrepare(GeoProject proj)
         {
             List<object> temp = new List<object>();
-            string str1 = proj.NazwaZamierzeniaBudowlanego;
-            temp.Add(str1);
-            string str2 = proj.NazwaOpracowanieGeo;
-            temp.Add(str2);
-            string str3 = proj.NazwaFirmyGeo;
-            temp.Add(str3);
+            temp.Add(proj.NazwaZamierzeniaBudowlanego);
+            temp.Add(proj.NazwaOpracowanieGeo);
+            temp.Add(proj.NazwaFirmyGeo);
             return temp;
         }
 
@@ -119,7 +111,7 @@ namespace DordaTec.Files
             // When nothing matched, this adds the atom nil so the reader's "nil" check skips the
             // list.
             if (temp.Count == 1) temp.Add("nil");
-            daneDoZapisu.Add(temp.Cast<object>());
+            daneDoZapisu.Add(temp);
         }
         //dopisanie saczenia do zapisania
         private static void DopiszSaczenia(BoreholeN odwiert, List<object> daneDoZapisu, string strWoda)
@@ -139,7 +131,7 @@ namespace DordaTec.Files
             }
             // A borehole with no seepage writes nil, the same as the water lists.
             if (temp.Count == 1) temp.Add("nil");
-            daneDoZapisu.Add(temp.Cast<object>());
+            daneDoZapisu.Add(temp);
         }
 
         //dodanie do listy w liscie nowo utworzonej listy para (aa bb)

@@ -76,8 +76,7 @@ namespace DordaTec.Files
             }
             else
             {
-                // Anything that is not a string or a List<object>, including the Cast sequences,
-                // is written through ToString.
+                // Anything that is not a string or a List<object> is written through ToString.
                 writer.Write(data.ToString());
             }
         }
