@@ -212,8 +212,8 @@ namespace DordaTec
             }
             else
             {
-                var dIl = (double)iD;
-                return dIl < 0.2 ? false : true;
+                var dID = (double)iD;
+                return dID < 0.2 ? false : true;
             }
         }
 

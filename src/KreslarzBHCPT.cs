@@ -117,7 +117,7 @@ namespace DordaTec
                     // If any layer is thinner than a text line, all names shift right by one
                     // column so they clear the shifted depth labels.
                     if (SoilLayers.Any(a => a.Thickness < fontSize1 / elem.Mnoznik)) coef2 = mullw; else coef2 = 0;
-                    double coef3 = (double)0;
+                    double coef3 = 0;
                     // Layers are expected in depth order; the last one sets the axis length and
                     // scale.
                     foreach (SoilLayer sl in SoilLayers)

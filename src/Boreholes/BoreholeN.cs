@@ -183,7 +183,7 @@ namespace DordaTec.Boreholes
             {
                 // A zero thickness would give two layers the same bottom depth. The command stops
                 // and nothing is changed.
-                bool czyZero = SoilLayers.Any(a => a.Thickness == 0) ? true : false;
+                bool czyZero = SoilLayers.Any(a => a.Thickness == 0);
                 if (czyZero)
                 {
                     MessageBox.Show("Istnieją warstwy o zerowej miąższości. Przerwano wykonywanie polecenia", "GeoManager", MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -204,7 +204,7 @@ namespace DordaTec.Boreholes
                 var unikalneZ2 = listaZ2.Distinct();
                 // Duplicate bottom depths would give a zero thickness. Exact double comparison is
                 // used.
-                bool czyZero = listaZ2.Count == unikalneZ2.Count() ? false : true;
+                bool czyZero = listaZ2.Count != unikalneZ2.Count();
                 if (czyZero)
                 {
                     MessageBox.Show("Istnieją warstwy o identycznym poziomie spągu. Przerwano wykonywanie polecenia", "GeoManager", MessageBoxButton.OK, MessageBoxImage.Warning);

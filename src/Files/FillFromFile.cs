@@ -124,7 +124,7 @@ namespace DordaTec.Files
                                 if (typParametruGruntu == "WspMat") gst.Coef_m = wartParametruGruntu == "-" ? -1 : Convert.ToDouble(wartParametruGruntu, CultureInfo.InvariantCulture);
                                 // Only the exact text "Tak" means bearing. Any other value, "Nie"
                                 // included, gives false.
-                                if (typParametruGruntu == "czynosna") gst.IsBearing = wartParametruGruntu == "Tak" ? true : false;
+                                if (typParametruGruntu == "czynosna") gst.IsBearing = wartParametruGruntu == "Tak";
 
                             }
                         }
@@ -133,7 +133,6 @@ namespace DordaTec.Files
                 }
             }
             catch (Exception ex) { System.Windows.MessageBox.Show("Exception: " + ex.Message, "FillTableFromBCFile", MessageBoxButton.OK, MessageBoxImage.Error); }
-            finally { }
         }
 
         /// <summary>
@@ -186,10 +185,7 @@ namespace DordaTec.Files
                                 string symbolGr = lstSymbolGr[1].ToString();
                                 double miaz = Convert.ToDouble(lstMiaz[1], CultureInfo.InvariantCulture);
                                 double z2 = Convert.ToDouble(lstZ2[1], CultureInfo.InvariantCulture);
-                                // The result of this lookup is never used. The loop below does the
-                                // matching, and one layer is added for every table soil with that
-                                // ID.
-                                Soil soil = ST.Table.FirstOrDefault(obj => obj.SoilID == ID);
+                                // One layer is added for every table soil with that ID.
                                 foreach (Soil SoilBase in ST.Table)
                                 {
                                     if (SoilBase.SoilID.ToString() == ID)
@@ -258,7 +254,7 @@ namespace DordaTec.Files
                                 foreach (var objP in lstWaterLevels)
                                 {
                                     // Seepage is a flat list of single depths, not pairs.
-                                    string strP = (string)objP.ToString();
+                                    string strP = objP.ToString();
                                     double p = Convert.ToDouble(strP, CultureInfo.InvariantCulture);
                                     odwiert.WaterFiltrations.Add(new SoilWater(p));
                                 }
