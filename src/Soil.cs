@@ -227,35 +227,35 @@ namespace DordaTec
         /// </summary>
         public void Calculate()
         {
-            double el1 = 0;
-            double el2 = 0;
-            double el3 = 0;
-            double el4 = 0;
-            double el5 = 0;
-            double el6 = 0;
-            double el7 = 0;
-            double el8 = 0;
-            double el9 = 0;
-            double el10 = 0;
+            double ip = 0;
+            double ciezarObj = 0;
+            double katTarcia = 0;
+            double spojnosc = 0;
+            double mo = 0;
+            double eo = 0;
+            double m = 0;
+            double qi = 0;
+            double ti = 0;
+            double wspMat = 0;
             bool bearing = false;
 
             // Parameters are looked up from the name, ID and IL; on a failed lookup every current
             // value is kept and the error flag is left as it was.
             bool pomyslne = KalkulatorParametrowPN.DAJ_PARAMETRY_GEOTECHNICZNE(this.Name, this.ID, this.IL,
-                   ref el1, ref el2, ref el3, ref el4, ref el5, ref el6, ref el7, ref el8, ref el9, ref el10, ref bearing);
+                   ref ip, ref ciezarObj, ref katTarcia, ref spojnosc, ref mo, ref eo, ref m, ref qi, ref ti, ref wspMat, ref bearing);
 
             if (pomyslne == true)
             {
-                this.IP = (int)el1;
-                this.Gamma = el2;
-                this.Fi = el3;
-                this.Coh = el4;
-                this.M0 = (int)el5;
-                this.E0 = (int)el6;
-                this.M = (int)el7;
-                this.q = (int)el8;
-                this.t = (int)el9;
-                this.Coef_m = el10;
+                this.IP = (int)ip;
+                this.Gamma = ciezarObj;
+                this.Fi = katTarcia;
+                this.Coh = spojnosc;
+                this.M0 = (int)mo;
+                this.E0 = (int)eo;
+                this.M = (int)m;
+                this.q = (int)qi;
+                this.t = (int)ti;
+                this.Coef_m = wspMat;
                 this.IsBearing = bearing;
                 double errorValue = KalkulatorParametrowPN.errorValue;
                 // IP, M0, E0, M, q and t are compared after truncation to int, because they were
